@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+[System.Serializable]
+public class PaperEvents : MonoBehaviour
+{
+	DotsController controller;
+
+	public void Awake()
+	{
+		controller = (DotsController)transform.parent.gameObject.GetComponent("DotsController");
+	}
+
+	public void OnPointerUp(BaseEventData data)
+    {
+		PointerEventData eventData = data as PointerEventData;
+		Debug.Log("Pointer up");
+    }
+
+    public void OnPointerEnter(BaseEventData data)
+    {
+       // Assumes Awake found a DotsController on the parent.
+       controller.PaperTouch();
+    }
+}

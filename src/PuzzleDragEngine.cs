@@ -1,0 +1,178 @@
+using UnityEngine;
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+using System;
+
+
+/// <summary>
+/// Drags a puzzle tile, remembers where each drag began, and resolves the drop.
+/// </summary>
+[System.Serializable]
+public class PuzzleDragEngine :MonoBehaviour {
+
+
+	public Transform originalTransform;
+	Vector2 oAnchoredPosition;
+	Quaternion oRotation;
+	Vector3 oLocalPosition;
+
+	bool firstDrag = true;
+
+	Vector3 startLocalPosition;
+	Vector3 startAnchoredPosition;
+	RectTransform m_DraggingPlane;
+	/// <summary>
+	/// 2 means no dock received the drop; OnBeginDrag resets it so a stale state from an earlier
+	/// drop is not reused.
+	/// </summary>
+	int dragged = 2 ;
+
+	public void OnBeginDrag(BaseEventData data) {
+		PointerEventData eventData = data as PointerEventData;
+
+		// Start values are captured only on the first drag until ResetFirstDrag is called.
+		if (firstDrag) {
+			firstDrag = false;
+			var rectTransform = this.gameObject.GetComponent ("RectTransform") as RectTransform;
+
+			startAnchoredPosition = new Vector2 (rectTransform.anchoredPosition.x, rectTransform.anchoredPosition.y);
+			startLocalPosition = new Vector3 (rectTransform.localPosition.x, rectTransform.localPosition.y, rectTransform.localPosition.z);
+
+		}
+
+		originalTransform = this.transform.parent;
+		RectTransform rectTransform2 = this.gameObject.GetComponent("RectTransform") as RectTransform;
+		oAnchoredPosition = new Vector2 (rectTransform2.anchoredPosition.x, rectTransform2.anchoredPosition.y);
+		// W is forced to 1, so only a rotation near identity is kept exactly.
+		oRotation = new Quaternion (rectTransform2.localRotation.x, rectTransform2.localRotation.y, rectTransform2.localRotation.z, 1);
+		oLocalPosition = new Vector3 (rectTransform2.localPosition.x, rectTransform2.localPosition.y, rectTransform2.localPosition.z);
+
+
+		// Lifting the tile out of its box frees the box and keeps the tile drawn above it.
+		if (this.transform.parent.tag == "dropbox")
+			this.transform.SetParent (this.transform.parent.parent);
+
+		CanvasGroup cg = this.GetComponent("CanvasGroup") as CanvasGroup;
+		// With raycasts off, the drop target under the pointer receives the drop instead of this
+		// tile.
+		cg.blocksRaycasts = false;
+
+		dragged = 2 ;
+	}
+
+	public void OnDrag(BaseEventData data) {
+		PointerEventData eventData = data as PointerEventData;
+		SetDraggedPosition (eventData);
+	}
+
+	public void SetDraggedPosition(PointerEventData data) {
+
+		if (data.pointerEnter != null && data.pointerEnter.transform as RectTransform != null)
+			m_DraggingPlane = data.pointerEnter.transform as RectTransform;
+
+		var rt = this.gameObject.GetComponent("RectTransform") as RectTransform;
+		Vector3 globalMousePos;
+
+		if (RectTransformUtility.ScreenPointToWorldPointInRectangle (m_DraggingPlane, data.position, data.pressEventCamera, out globalMousePos)) {
+			rt.position = globalMousePos;
+			rt.rotation = m_DraggingPlane.rotation;
+		}
+
+	}
+
+	public void OnEndDrag(BaseEventData data){
+		PointerEventData eventData = data as PointerEventData;
+		this.transform.SetParent (originalTransform);
+		CanvasGroup cg = this.GetComponent("CanvasGroup") as CanvasGroup;
+		cg.blocksRaycasts = true;
+		var rectTransform = this.gameObject.GetComponent("RectTransform") as RectTransform;
+
+		List<RaycastResult> raycastResults = new List<RaycastResult> ();
+		EventSystem.current.RaycastAll (eventData, raycastResults);
+
+		// More than three hits is taken to mean the pointer is over a box that already holds a
+		// tile.
+		if (raycastResults.Count > 3) {
+			DragOnFilledBox (raycastResults, rectTransform);
+		} else if (dragged == 0) 
+			DragOnEmptyBox (rectTransform);
+		else {
+			DragOnFloor ();
+		}
+			
+		PuzzlePlayScript  playScript = (PuzzlePlayScript) Camera.main.GetComponent ("PuzzlePlayScript");
+		playScript.CheckScore ();
+
+	}
+
+	public void SetDragged(int dragState){
+		dragged = dragState;
+	}
+	public void DragOnFilledBox(List<RaycastResult> raycastResults,RectTransform rt){
+
+		for (int n = 0; n < raycastResults.Count; n++) {
+			if (raycastResults [n].gameObject.tag == "dropbox") {
+				this.transform.SetParent (raycastResults [n].gameObject.transform);
+				rt.anchoredPosition = new Vector2 (0, 0);
+			}
+			if (raycastResults [n].gameObject.tag == "tile") {
+				// The tile already in the box is swapped back to where this tile came from.
+				raycastResults [n].gameObject.transform.SetParent (originalTransform);
+				RectTransform rt2 = raycastResults [n].gameObject.GetComponent ("RectTransform") as RectTransform;
+				rt2.anchoredPosition = oAnchoredPosition;
+				rt2.localPosition = oLocalPosition;
+				rt2.localRotation = oRotation;
+			}
+
+		}
+	}
+
+	public void DragOnEmptyBox(RectTransform rt){
+		if (dragged == 0)
+			rt.anchoredPosition = new Vector2 (0, 0);
+		else {
+			this.transform.SetParent (originalTransform);
+			rt.anchoredPosition = oAnchoredPosition;
+			rt.localPosition = oLocalPosition;
+			rt.localRotation = oRotation;
+		}
+	}
+
+	public void DragOnFloor(){
+
+		Vector3 vLocalPos = Camera.main.WorldToViewportPoint(this.transform.position);
+		// Keeps a tile dropped on the floor inside the middle 80% of the view, e.g. 1.2 becomes
+		// 0.9.
+		vLocalPos.x = Mathf.Clamp (vLocalPos.x, 0.1f, 0.9f);
+		vLocalPos.y = Mathf.Clamp (vLocalPos.y, 0.1f, 0.9f);
+		this.transform.position =  Camera.main.ViewportToWorldPoint (vLocalPos);
+
+	}
+
+	public Vector2 GetAnchoredPosition(){
+		return oAnchoredPosition;
+	}
+	public Quaternion GetRotation(){
+		return oRotation;
+	}
+	public Vector3 GetLocalPosition(){
+		return oLocalPosition;
+	}
+
+	public Vector3 GetStartAnchoredPosition(){
+		return startAnchoredPosition;
+	}
+	public Vector3 GetStartLocalPosition(){
+		return startLocalPosition;
+	}
+	public void ResetFirstDrag(){
+		firstDrag = true;
+	}
+
+
+
+
+
+
+
+}
