@@ -115,7 +115,7 @@ public class PuzzleDragEngine :MonoBehaviour {
 				this.transform.SetParent (raycastResults [n].gameObject.transform);
 				rt.anchoredPosition = new Vector2 (0, 0);
 			}
-			if (raycastResults [n].gameObject.tag == "tile") {
+			if (raycastResults [n].gameObject.tag == "tile" && raycastResults [n].gameObject != this.gameObject) {
 				// The tile already in the box is swapped back to where this tile came from.
 				raycastResults [n].gameObject.transform.SetParent (originalTransform);
 				RectTransform rt2 = raycastResults [n].gameObject.GetComponent ("RectTransform") as RectTransform;
