@@ -21,7 +21,7 @@ namespace UnityEngine
 		public static int height => 600;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary }
 	public enum KeyCode { Escape }
 
 	public struct Touch
