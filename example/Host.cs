@@ -77,6 +77,11 @@ public static partial class Host
 				Input.fingers.Clear();
 				Engine.Frame(0);
 				break;
+			case "load":
+				if (!screens.ContainsKey(a[1]))
+					throw new ArgumentException("unknown screen " + a[1]);
+				Build(a[1]);
+				break;
 			case "show":
 				Console.WriteLine(string.Join("\n", Snapshot()));
 				return;

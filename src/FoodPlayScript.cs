@@ -22,6 +22,7 @@ public class FoodPlayScript : MonoBehaviour {
 	SpriteRenderer render;
 
 	bool hasWon;
+	bool hasLost;
 	GameObject endBomb;
 
 	public GameObject[] dropBoxBombs = new GameObject[7];
@@ -64,7 +65,7 @@ public class FoodPlayScript : MonoBehaviour {
 
 	public void Update(){
 
-		if(!hasWon){
+		if(!hasWon && !hasLost){
 			Debug.Log ("play");
 			CheckScore ();
 			CheckTime ();
@@ -174,6 +175,7 @@ public class FoodPlayScript : MonoBehaviour {
 		OpenNextBox ();
 		isPaused = false;
 		hasWon = false;
+		hasLost = false;
 	}
 
 	public IEnumerator WonGame(){
@@ -221,6 +223,7 @@ public class FoodPlayScript : MonoBehaviour {
 
 	public void GameOver(){
 
+		hasLost = true;
 		lostPanel.SetActive (true);
 		soundScript.PlaySoundEffects (11);
 		HideAlpha ();

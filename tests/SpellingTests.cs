@@ -58,15 +58,18 @@ public class SpellingTests : GameTest
 		Start();
 		for (int n = 0; n < 3; n++)
 			Type($"drag {TileNot("alpha_2").transform.parent.name}/{TileNot("alpha_2").name} box_1");
-		Type("run 0.1");
+		Type("run 1");
 		Assert.NotNull(Find("LostPanel"));
 		Assert.Null(Find("box_1"));
+		Assert.Single(Printed(), "[sound] effect_11");
 
 		Start();
 		Type("run 59.5");
 		Assert.Null(Find("LostPanel"));
 		Type("run 0.5");
 		Assert.NotNull(Find("LostPanel"));
+		Type("run 1");
+		Assert.Single(Printed(), "[sound] effect_11");
 	}
 
 	[Fact]
