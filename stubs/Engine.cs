@@ -200,16 +200,14 @@ namespace UnityEngine
 			return t;
 		}
 
-		public void SetParent(Transform parent) => SetParent(parent, true);
-
-		public void SetParent(Transform parent, bool worldPositionStays)
+		// The world position and rotation stay.
+		public void SetParent(Transform parent)
 		{
 			var (p, r) = (position, rotation);
 			Engine.Siblings(parentTransform).Remove(this);
 			parentTransform = parent;
 			Engine.Siblings(parent).Add(this);
-			if (worldPositionStays)
-				(position, rotation) = (p, r);
+			(position, rotation) = (p, r);
 		}
 
 		Vector3 lossyScale => parent is null ? localScale : Scale(parent.lossyScale, localScale, false);
