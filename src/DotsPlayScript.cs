@@ -172,8 +172,7 @@ public class DotsPlayScript : MonoBehaviour
 			if(randomAnimationId == 8)
 				randomAnimationId = 1;
 		}
-		else
-			answerAnimationId = randomAnimationId;
+		answerAnimationId = randomAnimationId;
 
 		answerAnimator.Play("answer_add_alpha_animation_"+randomAnimationId);
 		answerText.text += scoreScript.GetAlpha(alphaId, (nextAlpha-1));

@@ -25,7 +25,7 @@ public class DragEngine : MonoBehaviour
 			Debug.Log("Null");
 
 		oAnchoredPosition = new Vector2(dragTransform.anchoredPosition.x, dragTransform.anchoredPosition.y);
-		oRotation = new Quaternion(dragTransform.localRotation.x, dragTransform.localRotation.y, dragTransform.localRotation.z, 1);
+		oRotation = new Quaternion(dragTransform.localRotation.x, dragTransform.localRotation.y, dragTransform.localRotation.z, dragTransform.localRotation.w);
 		oLocalPosition = new Vector3(dragTransform.localPosition.x, dragTransform.localPosition.y, dragTransform.localPosition.z);
 
 		// Moving up one parent lets the piece draw above its siblings while dragged.

@@ -89,7 +89,7 @@ public class FoodPlayScript : MonoBehaviour {
 			int answer = scoreScript.CheckAnswerCount();
 			if (answer == levelSize) {
 				StartCoroutine( WonGame ());
-			} else if (answer != 0 && answer != (nextBox+1)){
+			} else if (answer != 0 && answer != (nextBox-1)){
 				nextBox = answer+1;
 				OpenNextBox();
 			}

@@ -367,13 +367,12 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
         return UnityEngine.Quaternion.Euler(0f, 0f, y);
     }
     /// <summary>
-    /// Interpolates from this object's own rotation rather than the reel's, so it only converges as
-    /// expected when the two share an orientation.
+    /// Eases the reel from its own rotation back to zero, a step each frame.
     /// </summary>
     public virtual void ResetReel()
     {
         UnityEngine.Quaternion zQuaternion = UnityEngine.Quaternion.Euler(0f, 0f, 0f);
-        this.reel.transform.rotation = UnityEngine.Quaternion.Slerp(this.transform.rotation, zQuaternion, (UnityEngine.Time.deltaTime * this.SPEED));
+        this.reel.transform.rotation = UnityEngine.Quaternion.Slerp(this.reel.transform.rotation, zQuaternion, (UnityEngine.Time.deltaTime * this.SPEED));
     }
     /// <summary>
     /// Returns the slot index 0..8 only when the reel sits within 1 degree of a slot angle, and -1
@@ -540,7 +539,7 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
         {
             // The factor deltaTime * 5 * 50 goes above 1 at ordinary frame rates, and Slerp clamps
             // it to 1, so this effectively sets the rotation in one step.
-            this.reel.transform.rotation = UnityEngine.Quaternion.Slerp(this.transform.rotation, zQuaternion, ((UnityEngine.Time.deltaTime * this.SPEED) * 50));
+            this.reel.transform.rotation = UnityEngine.Quaternion.Slerp(this.reel.transform.rotation, zQuaternion, ((UnityEngine.Time.deltaTime * this.SPEED) * 50));
         }
     }
     public virtual bool checkIsMoving()

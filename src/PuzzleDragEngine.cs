@@ -43,8 +43,7 @@ public class PuzzleDragEngine :MonoBehaviour {
 		originalTransform = this.transform.parent;
 		RectTransform rectTransform2 = this.gameObject.GetComponent("RectTransform") as RectTransform;
 		oAnchoredPosition = new Vector2 (rectTransform2.anchoredPosition.x, rectTransform2.anchoredPosition.y);
-		// W is forced to 1, so only a rotation near identity is kept exactly.
-		oRotation = new Quaternion (rectTransform2.localRotation.x, rectTransform2.localRotation.y, rectTransform2.localRotation.z, 1);
+		oRotation = new Quaternion (rectTransform2.localRotation.x, rectTransform2.localRotation.y, rectTransform2.localRotation.z, rectTransform2.localRotation.w);
 		oLocalPosition = new Vector3 (rectTransform2.localPosition.x, rectTransform2.localPosition.y, rectTransform2.localPosition.z);
 
 

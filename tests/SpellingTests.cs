@@ -76,9 +76,10 @@ public class SpellingTests : GameTest
 	public void PauseContinueRestartExitAndNextLevel()
 	{
 		Start();
-		Type("drag alpha_2 box_1", "press FoodPlayScript PauseGame");
+		Type("drag alpha_2 box_1", "run 0.1", "press FoodPlayScript PauseGame", "run 0.1");
 		Assert.NotNull(Find("StopPanel"));
 		Assert.Null(Find("slot_1"));
+		Assert.Null(Find("box_1"));
 		Type("press FoodPlayScript ContinueGame");
 		Assert.NotNull(Find("slot_1"));
 		Type("press FoodPlayScript RestartGameLevel");
