@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
-using UnityScript.Lang;
 [Serializable]
 public class DockScript : MonoBehaviour
 {

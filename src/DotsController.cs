@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
 [Serializable]
 public class DotsController : MonoBehaviour
 {
@@ -28,7 +26,7 @@ public class DotsController : MonoBehaviour
         dotsLevel = (DotsLevels)GetComponent("DotsLevels");
         // Requires an object name of the form "alpha_<number>"; the number selects the letter's
         // data.
-        alpha = UnityBuiltins.parseInt(name.Replace("alpha_", System.String.Empty));
+        alpha = int.Parse(name.Replace("alpha_", System.String.Empty));
         numOfLines = dotsLevel.GetNumberOfLines(alpha);
         LoadLine();
     }
@@ -44,7 +42,7 @@ public class DotsController : MonoBehaviour
     {
         for (int i = 0; i < dotsOrder.Length; i++)
         {
-            Transform dot = transform.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("dot_", dotsOrder[i]));
+            Transform dot = transform.Find("dot_" + dotsOrder[i]);
             UnityEngine.UI.Image image = dot.gameObject.GetComponent("Image") as UnityEngine.UI.Image;
             image.color = new Color(0.33f, 0.58f, 0.82f, 1f);
         }
@@ -67,7 +65,7 @@ public class DotsController : MonoBehaviour
                 // Guards against the controller being destroyed while the coroutine waits.
                 if (this != null)
                 {
-                    Transform dot = transform.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("dot_", dotsOrder[i]));
+                    Transform dot = transform.Find("dot_" + dotsOrder[i]);
                     var image = dot.gameObject.GetComponent("Image") as UnityEngine.UI.Image;
                     image.color = new Color(0.64f, 1f, 0.57f, 1f);
                     yield return new WaitForSeconds(0.1f);
@@ -80,7 +78,7 @@ public class DotsController : MonoBehaviour
             {
                 if (this != null)
                 {
-                    Transform dot = transform.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("dot_", dotsOrder[i]));
+                    Transform dot = transform.Find("dot_" + dotsOrder[i]);
                     var image = dot.gameObject.GetComponent("Image") as UnityEngine.UI.Image;
                     image.color = new Color(0.33f, 0.58f, 0.82f, 1f);
                 }
@@ -98,7 +96,7 @@ public class DotsController : MonoBehaviour
             lineComplete = false;
             // nextDot must stay below dotsOrder.Length; LoadLine resets it to 0 when a line is
             // finished.
-            string nextDotId = Boo.Lang.Runtime.RuntimeServices.op_Addition("dot_", dotsOrder[nextDot]);
+            string nextDotId = "dot_" + dotsOrder[nextDot];
             if (id == nextDotId)
             {
                 nextDot++;
@@ -134,7 +132,7 @@ public class DotsController : MonoBehaviour
         // Only finishing the last line ends the letter; otherwise the next line's dots are loaded.
         if (currentLine == numOfLines)
         {
-            StartCoroutine_Auto(OnAlphaComplete());
+            StartCoroutine(OnAlphaComplete());
         }
         else
         {

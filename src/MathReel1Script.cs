@@ -1,4 +1,3 @@
-using UnityScript.Lang;
 
 [System.Serializable]
 public class MathReel1Script : UnityEngine.MonoBehaviour

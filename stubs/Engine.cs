@@ -143,7 +143,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 
 		internal override Component Copy()
 		{
