@@ -30,7 +30,7 @@ public class BoomScript : UnityEngine.MonoBehaviour
     {
         // Random.Range with int arguments excludes the upper bound, so any prefab index
         // 0..Length-1 can be picked; an empty boomPrefabs array gives index 0 and fails.
-        booms[digit] = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)boomPrefabs[UnityEngine.Random.Range(0, boomPrefabs.Length)]);
+        booms[digit] = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(boomPrefabs[UnityEngine.Random.Range(0, boomPrefabs.Length)]);
         booms[digit].transform.position = pos;
         ((UnityEngine.ParticleSystem)booms[digit].GetComponent(typeof(UnityEngine.ParticleSystem))).Play();
         soundEngine.PlaySoundEffects(1);

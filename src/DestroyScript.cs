@@ -20,7 +20,7 @@ public class DestroyScript : MonoBehaviour {
 			// effect has fully died out.
 			if (!ps.IsAlive())
 			{
-				Destroy((UnityEngine.Object)gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

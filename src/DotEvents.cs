@@ -15,7 +15,6 @@ public class DotEvents : MonoBehaviour
     }
     public virtual void OnPointerUp(UnityEngine.EventSystems.BaseEventData data)
     {
-        UnityEngine.EventSystems.PointerEventData ptdata = data as UnityEngine.EventSystems.PointerEventData;
         // The game object name, such as "dot_3", is the id the controller compares against.
         controller.DotTouchUp(gameObject.name);
     }
@@ -25,7 +24,6 @@ public class DotEvents : MonoBehaviour
         // The dot turns red on every entry, right or wrong; ResetLine and Animate restore the
         // blue.
         image.color = Color.red;
-        UnityEngine.EventSystems.PointerEventData ptdata = data as UnityEngine.EventSystems.PointerEventData;
         controller.DotTouched(gameObject.name);
     }
 }

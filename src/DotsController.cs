@@ -147,9 +147,9 @@ public class DotsController : MonoBehaviour
         BombAlpha();
         // The order is speech and bursts first, then the fly-apart 0.8 s later, then the next
         // letter after 2 s more.
-        yield return new WaitForSeconds((float)0.8);
+        yield return new WaitForSeconds(0.8f);
         FlyAlpha();
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2);
         DotsPlayScript dotsPlay = (DotsPlayScript)Camera.main.GetComponent("DotsPlayScript");
         dotsPlay.OpenNextAlpha(false);
         isCompleteAnimationOn = false;
@@ -168,7 +168,7 @@ public class DotsController : MonoBehaviour
             // prefab in Bombing.
             int boomType = UnityEngine.Random.Range(12, 19 + 1);
             // The child named "paper" is skipped; every other child is treated as a dot.
-            if (((UnityEngine.Object)curDot.gameObject).name != "paper")
+            if (curDot.gameObject.name != "paper")
             {
                 UnityEngine.GameObject boomObj = boomScript.Bombing(boomType, new UnityEngine.Vector3(0, 0, 0));
                 boomObj.transform.SetParent(curDot);
@@ -187,7 +187,7 @@ public class DotsController : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             Transform curDot = transform.GetChild(i);
-            if (((UnityEngine.Object)curDot.gameObject).name != "paper")
+            if (curDot.gameObject.name != "paper")
             {
                 curDot.gameObject.AddComponent<Rigidbody2D>();
                 Rigidbody2D rb = curDot.gameObject.GetComponent<Rigidbody2D>();
@@ -216,7 +216,7 @@ public class DotsController : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             Transform curDot = transform.GetChild(i);
-            if (((UnityEngine.Object)curDot.gameObject).name != "paper")
+            if (curDot.gameObject.name != "paper")
             {
                 // AddComponent gives null if a Rigidbody2D is already present, as after FlyAlpha,
                 // and GetComponent then returns that existing body.

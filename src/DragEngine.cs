@@ -15,8 +15,6 @@ public class DragEngine : MonoBehaviour
 
 	public void OnBeginDrag(BaseEventData data)
 	{
-		PointerEventData eventData = data as PointerEventData;
-
 		// The start parent is stored so the piece can be put back under it on release.
 		originalTransform = transform.parent;
 
@@ -64,8 +62,6 @@ public class DragEngine : MonoBehaviour
 
 	public void OnEndDrag(BaseEventData data)
 	{
-		PointerEventData eventData = data as PointerEventData;
-
 		transform.SetParent(originalTransform);
 		var canvasGroup = (CanvasGroup)GetComponent("CanvasGroup");
         canvasGroup.blocksRaycasts = true;

@@ -115,7 +115,7 @@ public class FoodPlayScript : MonoBehaviour {
 
 		for (int n = 0; n < TOTAL_ALPHAS; n++) {
 			array.Add (n);
-			rando = (int)Random.Range (0, alphas.Length);
+			rando = Random.Range (0, alphas.Length);
 			alphaSprites [n].sprite = alphas [rando];
 			alphaAnswers [n].text = "alpha_" + rando;
 			alphaSprites [n].gameObject.name = "alpha_" + rando;
@@ -123,7 +123,7 @@ public class FoodPlayScript : MonoBehaviour {
 		}
 
 		for (int n = 0; n < levelSize; n++) {
-			int index = (int)Random.Range (0, array.Count);
+			int index = Random.Range (0, array.Count);
 			alphaAnswers [n].text = "alpha_" + level [n];
 			rando = array [index];
 			alphaSprites [rando].gameObject.name = "alpha_" + level [n];

@@ -248,10 +248,9 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
                 {
                     if (this.reel.transform.rotation.eulerAngles.z != fixedAngle.eulerAngles.z)
                     {
-                        float z3 = fixedAngle.eulerAngles.z;
                         UnityEngine.Quaternion rotation = this.reel.transform.rotation;
                         UnityEngine.Vector3 eulerAngles = rotation.eulerAngles;
-                        eulerAngles.z = z3;
+                        eulerAngles.z = fixedAngle.eulerAngles.z;
                         rotation.eulerAngles = eulerAngles;
                         this.reel.transform.rotation = rotation;
                     }
@@ -492,25 +491,21 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
             ((UnityEngine.SpriteRenderer)this.numbers[num].GetComponent(typeof(UnityEngine.SpriteRenderer))).sprite = sprites[num];
             if (arr[num] > 9)
             {
-                float x = this.TWO_DIGITS;
                 UnityEngine.Vector3 localScale = this.numbers[num].transform.localScale;
-                localScale.x = x;
+                localScale.x = this.TWO_DIGITS;
                 this.numbers[num].transform.localScale = localScale;
-                float y = this.TWO_DIGITS;
-                UnityEngine.Vector3 localScale5 = this.numbers[num].transform.localScale;
-                localScale5.y = y;
-                this.numbers[num].transform.localScale = localScale5;
+                localScale = this.numbers[num].transform.localScale;
+                localScale.y = this.TWO_DIGITS;
+                this.numbers[num].transform.localScale = localScale;
             }
             else
             {
-                float x2 = this.ONE_DIGIT;
-                UnityEngine.Vector3 localScale6 = this.numbers[num].transform.localScale;
-                localScale6.x = x2;
-                this.numbers[num].transform.localScale = localScale6;
-                float y2 = this.ONE_DIGIT;
-                UnityEngine.Vector3 localScale7 = this.numbers[num].transform.localScale;
-                localScale7.y = y2;
-                this.numbers[num].transform.localScale = localScale7;
+                UnityEngine.Vector3 localScale = this.numbers[num].transform.localScale;
+                localScale.x = this.ONE_DIGIT;
+                this.numbers[num].transform.localScale = localScale;
+                localScale = this.numbers[num].transform.localScale;
+                localScale.y = this.ONE_DIGIT;
+                this.numbers[num].transform.localScale = localScale;
             }
             num = 1 + num;
         }

@@ -14,7 +14,6 @@ public class PaperEvents : MonoBehaviour
 
 	public void OnPointerUp(BaseEventData data)
     {
-		PointerEventData eventData = data as PointerEventData;
 		Debug.Log("Pointer up");
     }
 

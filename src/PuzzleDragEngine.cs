@@ -28,8 +28,6 @@ public class PuzzleDragEngine :MonoBehaviour {
 	int dragged = 2 ;
 
 	public void OnBeginDrag(BaseEventData data) {
-		PointerEventData eventData = data as PointerEventData;
-
 		// Start values are captured only on the first drag until ResetFirstDrag is called.
 		if (firstDrag) {
 			firstDrag = false;
