@@ -111,10 +111,10 @@ public class FoodPlayScript : MonoBehaviour {
 		level = levelScript.GetLevel ();
 		levelSize = levelScript.GetSize ();
 		int rando = 0;
-		List<int> array = new List<int> ();
+		List<int> freeSlots = new List<int> ();
 
 		for (int n = 0; n < TOTAL_ALPHAS; n++) {
-			array.Add (n);
+			freeSlots.Add (n);
 			rando = Random.Range (0, alphas.Length);
 			alphaSprites [n].sprite = alphas [rando];
 			alphaAnswers [n].text = "alpha_" + rando;
@@ -123,12 +123,12 @@ public class FoodPlayScript : MonoBehaviour {
 		}
 
 		for (int n = 0; n < levelSize; n++) {
-			int index = Random.Range (0, array.Count);
+			int index = Random.Range (0, freeSlots.Count);
 			alphaAnswers [n].text = "alpha_" + level [n];
-			rando = array [index];
+			rando = freeSlots [index];
 			alphaSprites [rando].gameObject.name = "alpha_" + level [n];
 			alphaSprites [rando].sprite = alphas [level [n]];
-			array.RemoveAt (index);
+			freeSlots.RemoveAt (index);
 		}
 	}
 
@@ -145,17 +145,17 @@ public class FoodPlayScript : MonoBehaviour {
 		Rect rec = new Rect(0, 0, texture.width, texture.height);
 		Sprite sprite = Sprite.Create(texture, rec, new Vector2(0, 0), 1);
 
-		Transform tt = quizPanel.transform.Find("QuizButton");
-		(tt.GetComponent (typeof(Image)) as Image).sprite = sprite;
+		Transform quizButton = quizPanel.transform.Find("QuizButton");
+		(quizButton.GetComponent (typeof(Image)) as Image).sprite = sprite;
 
-		tt = stopPanel.transform.Find("QuizButton");
-		(tt.GetComponent (typeof(Image)) as Image).sprite = sprite;
+		quizButton = stopPanel.transform.Find("QuizButton");
+		(quizButton.GetComponent (typeof(Image)) as Image).sprite = sprite;
 
-		tt = lostPanel.transform.Find("QuizButton");
-		(tt.GetComponent (typeof(Image)) as Image).sprite = sprite;
+		quizButton = lostPanel.transform.Find("QuizButton");
+		(quizButton.GetComponent (typeof(Image)) as Image).sprite = sprite;
 
-		Transform ttt = wonPanel.transform.Find("FoodImage");
-		Image image = ttt.GetComponent ("Image") as Image;
+		Transform foodImage = wonPanel.transform.Find("FoodImage");
+		Image image = foodImage.GetComponent ("Image") as Image;
 		image.sprite = sprite;
 		quizPanel.SetActive (true);
 		isPaused = true;

@@ -243,8 +243,8 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
                 UnityEngine.Quaternion fixedAngle = this.getFixedAngle();
                 // The raw difference does not wrap. A reel at 359 heading for slot 0 gives 359
                 // here and keeps easing instead of jumping.
-                float z = System.Math.Abs((this.reel.transform.rotation.eulerAngles.z - fixedAngle.eulerAngles.z));
-                if (z <= 5f)
+                float difference = System.Math.Abs((this.reel.transform.rotation.eulerAngles.z - fixedAngle.eulerAngles.z));
+                if (difference <= 5f)
                 {
                     if (this.reel.transform.rotation.eulerAngles.z != fixedAngle.eulerAngles.z)
                     {
@@ -270,18 +270,18 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void rotateAngle(int x, int y)
     {
-        int num = (y - this.centerY);
-        int x2 = (x - this.centerX);
-        this.angleDegree = (((float)System.Math.Atan2(num, x2) * 180f) / 3.1415927f);
+        int dy = (y - this.centerY);
+        int dx = (x - this.centerX);
+        this.angleDegree = (((float)System.Math.Atan2(dy, dx) * 180f) / UnityEngine.Mathf.PI);
         // The delta is not wrapped. Crossing the left edge of the centre jumps it by 360, which
         // leaves the final Euler rotation unchanged.
         this.deltaAngle = (this.angleDegree - this.firstAngle);
     }
     public virtual void setFirstAngle(int x, int y)
     {
-        int num = (y - this.centerY);
-        int x2 = (x - this.centerX);
-        this.firstAngle = (((float)System.Math.Atan2(num, x2) * 180f) / 3.1415927f);
+        int dy = (y - this.centerY);
+        int dx = (x - this.centerX);
+        this.firstAngle = (((float)System.Math.Atan2(dy, dx) * 180f) / UnityEngine.Mathf.PI);
     }
     /// <summary>
     /// Snaps to one of nine slots 40 degrees apart (0, 40, ..., 320), each matched within about 15
@@ -290,59 +290,59 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual UnityEngine.Quaternion getFixedAngle()
     {
-        float y = 0f;
+        float fixedZ = 0f;
         float z = this.reel.transform.rotation.eulerAngles.z;
         if (z > 0f && z < 10f)
         {
-            y = 0f;
+            fixedZ = 0f;
         }
         else
         {
             if (z > 25f && z < 55f)
             {
-                y = 40f;
+                fixedZ = 40f;
             }
             else
             {
                 if (z > 65f && z < 95f)
                 {
-                    y = 80f;
+                    fixedZ = 80f;
                 }
                 else
                 {
                     if (z > 105f && z < 135f)
                     {
-                        y = 120f;
+                        fixedZ = 120f;
                     }
                     else
                     {
                         if (z > 145f && z < 175f)
                         {
-                            y = 160f;
+                            fixedZ = 160f;
                         }
                         else
                         {
                             if (z > 185f && z < 215f)
                             {
-                                y = 200f;
+                                fixedZ = 200f;
                             }
                             else
                             {
                                 if (z > 225f && z < 255f)
                                 {
-                                    y = 240f;
+                                    fixedZ = 240f;
                                 }
                                 else
                                 {
                                     if (z > 265f && z < 295f)
                                     {
-                                        y = 280f;
+                                        fixedZ = 280f;
                                     }
                                     else
                                     {
                                         if (z > 305f && z < 335f)
                                         {
-                                            y = 320f;
+                                            fixedZ = 320f;
                                         }
                                         else
                                         {
@@ -351,7 +351,7 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
                                             // them to the 0 slot.
                                             if (z > 345f && z < 360f)
                                             {
-                                                y = 0f;
+                                                fixedZ = 0f;
                                             }
                                         }
                                     }
@@ -362,7 +362,7 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
                 }
             }
         }
-        return UnityEngine.Quaternion.Euler(0f, 0f, y);
+        return UnityEngine.Quaternion.Euler(0f, 0f, fixedZ);
     }
     /// <summary>
     /// Eases the reel from its own rotation back to zero, a step each frame.
@@ -473,7 +473,7 @@ public class MathReel1Script : UnityEngine.MonoBehaviour
             }
             else
             {
-                ((UnityEngine.SpriteRenderer)this.numbers[num].GetComponent(typeof(UnityEngine.SpriteRenderer))).color = new UnityEngine.Color(1f, 0f, 0f);
+                ((UnityEngine.SpriteRenderer)this.numbers[num].GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.red;
             }
             num = 1 + num;
         }

@@ -39,10 +39,10 @@ public class PuzzleDragEngine :MonoBehaviour {
 		}
 
 		originalTransform = this.transform.parent;
-		RectTransform rectTransform2 = this.gameObject.GetComponent("RectTransform") as RectTransform;
-		oAnchoredPosition = new Vector2 (rectTransform2.anchoredPosition.x, rectTransform2.anchoredPosition.y);
-		oRotation = new Quaternion (rectTransform2.localRotation.x, rectTransform2.localRotation.y, rectTransform2.localRotation.z, rectTransform2.localRotation.w);
-		oLocalPosition = new Vector3 (rectTransform2.localPosition.x, rectTransform2.localPosition.y, rectTransform2.localPosition.z);
+		RectTransform dragTransform = this.gameObject.GetComponent("RectTransform") as RectTransform;
+		oAnchoredPosition = new Vector2 (dragTransform.anchoredPosition.x, dragTransform.anchoredPosition.y);
+		oRotation = new Quaternion (dragTransform.localRotation.x, dragTransform.localRotation.y, dragTransform.localRotation.z, dragTransform.localRotation.w);
+		oLocalPosition = new Vector3 (dragTransform.localPosition.x, dragTransform.localPosition.y, dragTransform.localPosition.z);
 
 
 		// Lifting the tile out of its box frees the box and keeps the tile drawn above it.
@@ -115,10 +115,10 @@ public class PuzzleDragEngine :MonoBehaviour {
 			if (raycastResults [n].gameObject.tag == "tile" && raycastResults [n].gameObject != this.gameObject) {
 				// The tile already in the box is swapped back to where this tile came from.
 				raycastResults [n].gameObject.transform.SetParent (originalTransform);
-				RectTransform rt2 = raycastResults [n].gameObject.GetComponent ("RectTransform") as RectTransform;
-				rt2.anchoredPosition = oAnchoredPosition;
-				rt2.localPosition = oLocalPosition;
-				rt2.localRotation = oRotation;
+				RectTransform tileTransform = raycastResults [n].gameObject.GetComponent ("RectTransform") as RectTransform;
+				tileTransform.anchoredPosition = oAnchoredPosition;
+				tileTransform.localPosition = oLocalPosition;
+				tileTransform.localRotation = oRotation;
 			}
 
 		}

@@ -113,6 +113,7 @@ namespace UnityEngine
 	{
 		public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 		public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
+		public const float PI = (float)Math.PI;
 	}
 
 	public static class Random
